@@ -4,13 +4,11 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
 using System.Timers;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Content;
 using EasyStorage;
 using System.IO;
 using System.Xml.Serialization;
-using SuperSpin;
 
 
 namespace Torvora
@@ -30,7 +28,6 @@ namespace Torvora
 
             m_texture = Content.Load<Texture2D>("Arm");
             m_position = new Vector2(640, 360);
-            MediaPlayer.IsVisualizationEnabled = true;
              spriteBatch = new SpriteBatch(GraphicsDevice);
 
              splash_screen.LoadGraphicsContent(graphics, Content);

@@ -10,7 +10,6 @@ using EasyStorage;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Input.Touch;
 using System.Linq;
-using Microsoft.Xna.Framework.Storage;
 
 
 namespace Torvora

@@ -121,7 +121,7 @@ namespace Torvora
                 spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive);
 
                 if (mstate == MenuState.Start)
-                    spriteBatch.Draw(start, new Rectangle(520, 450, start.Width, start.Height), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 150)));
+                    spriteBatch.Draw(start, new Rectangle(520, 450, start.Width, start.Height), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 150)));
 
                 if (m.curMenuItem == 0 && mstate == MenuState.Options && opsbgup == 75)
                 {
@@ -131,15 +131,15 @@ namespace Torvora
                     }
                     else
                     {
-                        spriteBatch.Draw(buttglow, new Vector2(370, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(buttglow, new Vector2(370, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
                 }
 
                 if (m.curMenuItem == 1 && mstate == MenuState.Options && opsbgup == 75)
                 {
-                    spriteBatch.Draw(buttglow, new Vector2(480, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                    spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                    spriteBatch.Draw(buttglow, new Vector2(480, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                    spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 }
 
                 if (m.curMenuItem == 2 && mstate == MenuState.Options && opsbgup == 75)
@@ -149,18 +149,18 @@ namespace Torvora
                     if (musicbool)
                     {
                         if (myVolume > 0)
-                            spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
 
                         if (myVolume < 100)
-                            spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
 
                         spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 165, 0, 255));
-                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
                     else
                     {
-                        spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
 
 
@@ -174,18 +174,18 @@ namespace Torvora
                     if (sfxbool)
                     {
                         if (mysfx > 0)
-                            spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
 
                         if (mysfx < 100)
-                            spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
 
                         spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 165, 0, 255));
-                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
                     else
                     {
-                        spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
                 }
 
@@ -196,8 +196,8 @@ namespace Torvora
                         {spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 165, 0, 255));}
                     else
                     {
-                        spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
                         
                 }
@@ -214,8 +214,8 @@ namespace Torvora
                         else
                         {
 
-                            spriteBatch.Draw(buttglow, new Vector2(920, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(920, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                     }
                 }
@@ -420,31 +420,31 @@ namespace Torvora
                 {
                     if (!shake)
                     {
-                        spriteBatch.Draw(TransDot, new Vector2(620, transYa + 345), new Color(255, 255, 0, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(TransDot, new Vector2(620, transYa + 345), new Color(255, 255, 0, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         if (uchoose == 1)
                         {
                             spriteBatch.Draw(uch1, new Vector2(270, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(buttglow, new Vector2(270, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(270, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                         if (uchoose == 2)
                         {
                             spriteBatch.Draw(uch2, new Vector2(380, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(buttglow, new Vector2(380, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(380, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                         if (uchoose == 3)
                         {
                             spriteBatch.Draw(exmode, new Vector2(830, 530), new Color(255, 165, 0, 255 - (byte)MathHelper.Clamp(mAlphaValue, 150, 255)));
                             spriteBatch.Draw(uch3, new Vector2(800, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(buttglow, new Vector2(800, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(thrust, new Vector2(415, transYa), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 50, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(800, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(thrust, new Vector2(415, transYa), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 50, 255)));
 
                         }
                         if (uchoose == 4)
                         {
                             spriteBatch.Draw(exmode, new Vector2(830, 530), new Color(255, 165, 0, 255 - (byte)MathHelper.Clamp(mAlphaValue, 150, 255)));
                             spriteBatch.Draw(uch4, new Vector2(910, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(buttglow, new Vector2(910, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(thrust, new Vector2(415, transYa), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 50, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(910, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(thrust, new Vector2(415, transYa), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 50, 255)));
 
                         }
                     }
@@ -1115,13 +1115,13 @@ namespace Torvora
                             }
                             else
                             {
-                                spriteBatch.Draw(WormImage, worms[i].position, new Color(255, 255, 0, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(WormImage, worms[i].position, new Color(255, 255, 0, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                             }
                         }
 
                         if (i > 0)
                         {
-                            spriteBatch.Draw(opsline, new Rectangle((int)worms[i - 1].position.X + WormImage.Width / 2, (int)worms[i - 1].position.Y + WormImage.Height / 2, (int)Vector2.Distance(worms[i].position, worms[i - 1].position), 1), null, new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 10, 50)), wormRotation, new Vector2(0, 0), SpriteEffects.None, 0f);
+                            spriteBatch.Draw(opsline, new Rectangle((int)worms[i - 1].position.X + WormImage.Width / 2, (int)worms[i - 1].position.Y + WormImage.Height / 2, (int)Vector2.Distance(worms[i].position, worms[i - 1].position), 1), null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 10, 50)), wormRotation, new Vector2(0, 0), SpriteEffects.None, 0f);
                         }
                     }
 
@@ -1129,7 +1129,7 @@ namespace Torvora
 
                     if (a8)
                     {
-                        spriteBatch.Draw(fvon, new Vector2(m_position.X, m_position.Y - 50), null, new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 50, 255)), 0, new Vector2(fvon.Width / 2, fvon.Height / 2), 1, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(fvon, new Vector2(m_position.X, m_position.Y - 50), null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 50, 255)), 0, new Vector2(fvon.Width / 2, fvon.Height / 2), 1, SpriteEffects.None, 0f);
                     }
 
                     if (playerScore < 155 && playerOn && !pfreeze)
@@ -1184,7 +1184,7 @@ namespace Torvora
 
                             if (Vector2.Distance(m_position, guard.position) <= 150)
                             {
-                                spriteBatch.Draw(guardlight, guard.position, null, new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 250 - (guard.Hit * 3))), blockRotation * 2, new Vector2(guardlight.Width / 2, guardlight.Height / 2), 3, SpriteEffects.None, 0f);
+                                spriteBatch.Draw(guardlight, guard.position, null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 250 - (guard.Hit * 3))), blockRotation * 2, new Vector2(guardlight.Width / 2, guardlight.Height / 2), 3, SpriteEffects.None, 0f);
                             }
                             else
                             {
@@ -1226,7 +1226,7 @@ namespace Torvora
                          if (shield == 1)
                          {
                             spriteBatch.Draw(m_texture, m_position,
-                                null, new Color(255, 255, 255, (byte) MathHelper.Clamp(mAlphaValue,50,255)), (float)ffRotation,
+                                null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue,50,255)), (float)ffRotation,
                                 new Vector2(m_texture.Width / 2, m_texture.Height / 2), jscaleUp, SpriteEffects.None, 0f);
 
                             if (shieldtime <= 5)
@@ -1469,8 +1469,8 @@ namespace Torvora
                         }
                         else
                         {
-                            spriteBatch.Draw(buttglow, new Vector2(370, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(370, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
 
                     }
@@ -1483,8 +1483,8 @@ namespace Torvora
                         }
                         else
                         {
-                            spriteBatch.Draw(buttglow, new Vector2(480, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));    
+                            spriteBatch.Draw(buttglow, new Vector2(480, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));    
                         }
                     }
 
@@ -1495,18 +1495,18 @@ namespace Torvora
                         if (musicbool)
                         {
                             if (myVolume > 0)
-                                spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 
                             if (myVolume < 100)
-                                spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 
                             spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                         else
                         {
-                            spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(590, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
 
                     }
@@ -1518,18 +1518,18 @@ namespace Torvora
                         if (sfxbool)
                         {
                             if (mysfx > 0)
-                                spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(arrowd, new Vector2(540, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 
                             if (mysfx < 100)
-                                spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(arrowu, new Vector2(720, 585), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 
                             spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 165, 0, 255));
-                            spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                         else
                         {
-                            spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(700, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                     }
 
@@ -1539,8 +1539,8 @@ namespace Torvora
                         {spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 165, 0, 255));}
                         else
                         {
-                            spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(buttglow, new Vector2(810, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                            spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                         }
                                                                                                                                                    
                         
@@ -1558,8 +1558,8 @@ namespace Torvora
                             else
                             {
 
-                                spriteBatch.Draw(buttglow, new Vector2(920, 430), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
-                                spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(buttglow, new Vector2(920, 430), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                                spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                             }
                         }
                     }
@@ -1602,7 +1602,7 @@ namespace Torvora
                     if (highscoresOn)
                     {
                         highscorebatch();
-                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                        spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     }
 
                     if (m.curMenuItem == 4 && !menubool)
@@ -1634,11 +1634,11 @@ namespace Torvora
                 highscorebatch();
                 if (!goa)
                 {
-                    spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                    spriteBatch.Draw(butb, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                 }
                 else
                 {
-                    spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (byte)MathHelper.Clamp(mAlphaValue, 0, 255)));
+                    spriteBatch.Draw(TransDot, new Vector2(630, 620), new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue, 0, 255)));
                     if (Guide.IsTrialMode)
                             {spriteBatch.Draw(demo, new Vector2(0, 300), Color.Orange);}
                 }

@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using System.Xml.Serialization;
 
 
@@ -323,7 +322,7 @@ namespace Torvora
 
     public enum GameState
     {
-        Splash,
+        Intro,
         Menu,
         InGame,
         GameOver
@@ -331,7 +330,7 @@ namespace Torvora
 
     public enum InGameState
     {
-        Running,
+        Playing,
         Paused,
     }
 
