@@ -148,6 +148,31 @@ namespace Torvora.Tests
             get { object m = Get<object>("m"); return (int)m.GetType().GetField("curMenuItem").GetValue(m); }
         }
 
+        /// <summary>Starts a round from the title as a player does, choosing mode 1 to 4.</summary>
+        public void StartRound(int uchoose)
+        {
+            ToOptions();
+            Press(Microsoft.Xna.Framework.Input.Keys.Enter);
+            Until(() => Get<int>("transOn") == 2 && !Get<bool>("shake"));
+            for (int i = 1; i < uchoose; i++)
+                Press(Microsoft.Xna.Framework.Input.Keys.Right);
+            Press(Microsoft.Xna.Framework.Input.Keys.Enter);
+            Until(() => Get<int>("transOn") == 0);
+        }
+
+        /// <summary>Puts a born enemy of the game's own kind into one of its lists.</summary>
+        public object Add(string list, string kind, string image, Microsoft.Xna.Framework.Vector2 position)
+        {
+            object thing = Activator.CreateInstance(typeof(Game1).Assembly.GetType("Torvora." + kind), Get<object>(image));
+            thing.GetType().GetField("position").SetValue(thing, position);
+            FieldInfo born = thing.GetType().GetField("born");
+            if (born != null)
+                born.SetValue(thing, true);
+            thing.GetType().GetMethod("Create").Invoke(thing, null);
+            Get<System.Collections.IList>(list).Add(thing);
+            return thing;
+        }
+
         public void Dispose()
         {
             Keys.Clear();
