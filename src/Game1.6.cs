@@ -376,6 +376,7 @@ namespace Torvora
             }
             else if (transOn == 3)
             {
+                // The panels slide out (every frame, above); no input until they are gone.
             }
             else if (changeon)
             {
