@@ -65,14 +65,16 @@ namespace Torvora.Tests
                 ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
-        public GameDriver()
+        /// <param name="firstFrame">Whether to run the first frame now; leave it to Run() otherwise.</param>
+        public GameDriver(bool firstFrame = true)
         {
             SaveFolder = Path.Combine(Path.GetTempPath(), "torvora-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", SaveFolder);
             OnGameThread(() =>
             {
                 Game = new Game1();
-                Game.RunOneFrame();
+                if (firstFrame)
+                    Game.RunOneFrame();
             });
         }
 

@@ -147,7 +147,7 @@ namespace Torvora.Tests
         [Fact]
         public void ExitFromTheOptionsMenuEndsRun()
         {
-            using (GameDriver play = new GameDriver())
+            using (GameDriver play = new GameDriver(false))
             {
                 play.Game.Components.Add(new KeyScript(play));
                 GameDriver.OnGameThread(() => play.Game.Run());
