@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -15,11 +16,25 @@ using System.Threading;
 using Microsoft.Xna.Framework.Input;
 using Torvora;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("Torvora.Tests.RunFirst", "Torvora.Tests")]
 
 namespace Torvora.Tests
 {
+    /// <summary>
+    /// Runs the test of Run() before every other game: after several games in one process, Mesa
+    /// now and then fails to compile a shader under Run().
+    /// </summary>
+    public class RunFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(collection => collection.DisplayName.EndsWith(".RunTests") ? 0 : 1);
+        }
+    }
+
     public sealed class GameDriver : IDisposable
     {
         public Game1 Game { get; private set; }
