@@ -85,10 +85,7 @@ namespace Torvora.Tests
         {
             using (GameDriver play = new GameDriver())
             {
-                play.ToOptions();
-                play.Press(Keys.Enter);
-                play.Until(() => play.Get<int>("transOn") == 2 && !play.Get<bool>("shake"));
-                play.Press(Keys.Enter);
+                play.StartRound(1);
 
                 play.Press(Keys.P);
                 Assert.Equal("Paused", play.Get<object>("gstate").ToString());
