@@ -488,7 +488,7 @@ if (!Global.SaveDevice.FileExists(Global.containerName, Global.fileName_options1
                         finally
                         {
                             //Close the writer once we are done
-                            stream.Close();
+                            writer.Close();
                         }
                     }
                 });
@@ -509,7 +509,7 @@ if (!Global.SaveDevice.FileExists(Global.containerName, Global.fileName_options1
                     // Load the data from the save device
                     Global.SaveDevice.Load(container, filename, stream =>
                     {
-                        using (StreamWriter writer = new StreamWriter(stream))
+                        using (StreamReader reader = new StreamReader(stream))
                         {
                             try
                             {

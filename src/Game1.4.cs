@@ -66,7 +66,7 @@ namespace Torvora
 
         Vector2 RandomPointOnCircle()
         {
-            Random rand = new Random();
+            Random rand = random;
             
             // angle in radian from 0 to 2*PI
             double angle = rand.NextDouble() * Math.PI*2.0;

@@ -1252,13 +1252,13 @@ namespace Torvora
                     
                     }
 
+                    spriteBatch.End();
+
                     if (savescreen)
                     {
                         GraphicsDevice.SetRenderTarget(null);
                         savescreen = false;
                     }
-
-                    spriteBatch.End();
 
                     spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
 

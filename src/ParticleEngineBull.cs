@@ -54,8 +54,8 @@ namespace Torvora {
                 foreach (ParticleBull particle in particlesBull) {
 
                     // _bsize is shared, so it ends each pass holding the last particle's value,
-                    // which is between 1 and 2, or 0 if that particle was out of bounds.
-                    // GenerateNewParticle gives this size to all five new particles.
+                    // which is between 1 and 2, or 0 if that particle was out of bounds. The
+                    // emission below draws a fresh size for each new particle.
                     _bsize = 1.0f + (float)random.NextDouble();
 
                     //rebound
@@ -92,6 +92,7 @@ namespace Torvora {
                 }
                 if (isalive) {
                     for (int i = 0; i < 5; i++) {
+                        _bsize = 1.0f + (float)random.NextDouble();
                         particlesBull.Add(GenerateNewParticle());
                     }
                 }

@@ -520,12 +520,12 @@ namespace Torvora
 			this.Position += this.Velocity;
 			this.Alpha = ((float)this.TTL / this.InitialLife);
 			if (Size <= 1) {
-				if (Position.Y > 648 || Position.Y < -648) {
+				if (Position.Y > 648 || Position.Y < 72) {
 					Microsoft.Xna.Framework.Vector2 normal = new Microsoft.Xna.Framework.Vector2 (0, -1);
 					this.Velocity = Microsoft.Xna.Framework.Vector2.Reflect (Velocity, normal);
 				}
 
-				if (Position.X > 1152 || Position.X < -1152) {
+				if (Position.X > 1152 || Position.X < 128) {
 					Microsoft.Xna.Framework.Vector2 normal = new Microsoft.Xna.Framework.Vector2 (-1, 0);
 					this.Velocity = Microsoft.Xna.Framework.Vector2.Reflect (Velocity, normal);
 				}

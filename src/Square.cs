@@ -64,7 +64,7 @@ namespace Torvora
 
         public void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(texture, position, new Color((float)color.R, (float)color.G, (float)color.B, alpha));
+            spriteBatch.Draw(texture, position, new Color(color.R, color.G, color.B, (int)alpha));
         }
     }
 }

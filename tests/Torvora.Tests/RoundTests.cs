@@ -177,12 +177,19 @@ namespace Torvora.Tests
             using (GameDriver play = Round(uchoose))
             {
                 Game1.HighScoreData before = play.Get<Game1.HighScoreData>(table);
+                play.Add("guards", "Guard", "GuardImage", new Vector2(300, 200));
+                foreach (object star in play.Get<IList>("stars"))
+                    star.GetType().GetField("color").SetValue(star, Color.Transparent);
                 play.Set("playerScore", score);
                 play.Set("playerOn", false);
                 play.Set("gift", 0);
                 play.Frames(2);
                 play.Press(Keys.Enter);
                 play.Until(() => play.State == "GameOver");
+                RenderTarget2D shot = play.Get<RenderTarget2D>("screenshot");
+                Color[] pixels = new Color[shot.Width * shot.Height];
+                GameDriver.OnGameThread(() => shot.GetData(pixels));
+                Assert.Contains(pixels, pixel => pixel != Color.Black);
 
                 Game1.HighScoreData after = play.Get<Game1.HighScoreData>(table);
                 for (int i = 0; i < 10; i++)
