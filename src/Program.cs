@@ -17,17 +17,17 @@ namespace Torvora
 {
 	public class Particle10
 	{
-		public Microsoft.Xna.Framework.Graphics.Texture2D Texture
+		public Texture2D Texture
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Position
+		public Vector2 Position
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Velocity
+		public Vector2 Velocity
 		{
 			get;
 			set;
@@ -77,7 +77,7 @@ namespace Torvora
 			get;
 			set;
 		}
-		public Particle10 (Microsoft.Xna.Framework.Graphics.Texture2D texture, Microsoft.Xna.Framework.Vector2 position, Microsoft.Xna.Framework.Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, float ttl, float initialLife)
+		public Particle10 (Texture2D texture, Vector2 position, Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, float ttl, float initialLife)
 		{
 			this.Texture = texture;
 			this.Position = position;
@@ -99,8 +99,8 @@ namespace Torvora
 			this.Alpha = this.TTL / this.InitialLife;
 			if (Velocity.X >= 8) 
 			{
-				this.Velocity -= new Microsoft.Xna.Framework.Vector2(3,3);
-				this.Size = Microsoft.Xna.Framework.MathHelper.Clamp (this.Size, 0, 2);
+				this.Velocity -= new Vector2(3,3);
+				this.Size = MathHelper.Clamp (this.Size, 0, 2);
 				this.Size += 0.08f;
 			}               
 			if(Position.Y > 848 || Position.Y < -172)
@@ -113,11 +113,11 @@ namespace Torvora
 				TTL = 0;
 			}
 		}
-		public void Draw (Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch)
+		public void Draw (SpriteBatch spriteBatch)
 		{
-			Microsoft.Xna.Framework.Rectangle sourceRectangle = new Microsoft.Xna.Framework.Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
-			Microsoft.Xna.Framework.Vector2 origin = new Microsoft.Xna.Framework.Vector2 ((int)(this.Texture.Width / 2), (int)(this.Texture.Height / 2));
-			spriteBatch.Draw (this.Texture, this.Position, new Microsoft.Xna.Framework.Rectangle?(sourceRectangle), new Microsoft.Xna.Framework.Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha), this.Angle, origin, this.Size, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0f);
+			Rectangle sourceRectangle = new Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
+			Vector2 origin = new Vector2 (this.Texture.Width / 2, this.Texture.Height / 2);
+			spriteBatch.Draw (this.Texture, this.Position, sourceRectangle, new Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha), this.Angle, origin, this.Size, SpriteEffects.None, 0f);
 		}
 	}
 
@@ -155,17 +155,17 @@ namespace Torvora
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Graphics.Texture2D Texture
+		public Texture2D Texture
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Position
+		public Vector2 Position
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Velocity
+		public Vector2 Velocity
 		{
 			get;
 			set;
@@ -215,7 +215,7 @@ namespace Torvora
 			get;
 			set;
 		}
-		public ParticleBull (Microsoft.Xna.Framework.Graphics.Texture2D texture, Microsoft.Xna.Framework.Vector2 position, Microsoft.Xna.Framework.Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl,float initialLife)
+		public ParticleBull (Texture2D texture, Vector2 position, Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl,float initialLife)
 		{
 			this.Texture = texture;
 			this.Position = position;
@@ -236,11 +236,11 @@ namespace Torvora
 			this.Position += this.Velocity;
 			this.Alpha = 0.2f;
 		}
-		public void Draw (Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch)
+		public void Draw (SpriteBatch spriteBatch)
 		{
-			Microsoft.Xna.Framework.Rectangle sourceRectangle = new Microsoft.Xna.Framework.Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
-			Microsoft.Xna.Framework.Vector2 origin = new Microsoft.Xna.Framework.Vector2 ((int)(this.Texture.Width / 2), (int)(this.Texture.Height / 2));
-			spriteBatch.Draw (this.Texture, this.Position, new Microsoft.Xna.Framework.Rectangle?(sourceRectangle), new Microsoft.Xna.Framework.Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha), this.Angle, origin, this.Size, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0f);
+			Rectangle sourceRectangle = new Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
+			Vector2 origin = new Vector2 (this.Texture.Width / 2, this.Texture.Height / 2);
+			spriteBatch.Draw (this.Texture, this.Position, sourceRectangle, new Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha), this.Angle, origin, this.Size, SpriteEffects.None, 0f);
 		}
 	}
 
@@ -324,8 +324,8 @@ namespace Torvora
 		public Vector2 MoveInCircleWasp(GameTime gameTime, float speed, float plus)
 		{
 			double time = gameTime.TotalGameTime.TotalSeconds * speed;
-			float x = (float)Math.Cos(time + plus) * (3);
-			float y = (float)Math.Sin(time + plus) * (3);
+			float x = (float)Math.Cos(time + plus) * 3;
+			float y = (float)Math.Sin(time + plus) * 3;
 			return new Vector2(x, y);
 		}
 		public void Draw(SpriteBatch spriteBatch)
@@ -337,17 +337,17 @@ namespace Torvora
 
 	public class Particle3
 	{
-		public Microsoft.Xna.Framework.Graphics.Texture2D Texture
+		public Texture2D Texture
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Position
+		public Vector2 Position
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Velocity
+		public Vector2 Velocity
 		{
 			get;
 			set;
@@ -397,7 +397,7 @@ namespace Torvora
 			get;
 			set;
 		}
-		public Particle3 (Microsoft.Xna.Framework.Graphics.Texture2D texture, Microsoft.Xna.Framework.Vector2 position, Microsoft.Xna.Framework.Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl, float initialLife)
+		public Particle3 (Texture2D texture, Vector2 position, Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl, float initialLife)
 		{
 			this.Texture = texture;
 			this.Position = position;
@@ -416,13 +416,13 @@ namespace Torvora
 		{
 			this.TTL--;
 			this.Position += this.Velocity;
-			this.Alpha = ((float)this.TTL / this.InitialLife);
+			this.Alpha = this.TTL / this.InitialLife;
 		}
-		public void Draw (Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch)
+		public void Draw (SpriteBatch spriteBatch)
 		{
-			Microsoft.Xna.Framework.Rectangle sourceRectangle = new Microsoft.Xna.Framework.Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
-			Microsoft.Xna.Framework.Vector2 origin = new Microsoft.Xna.Framework.Vector2 ((int)(this.Texture.Width / 2), (int)(this.Texture.Height / 2));
-			spriteBatch.Draw (this.Texture, this.Position, new Microsoft.Xna.Framework.Rectangle?(sourceRectangle), new Microsoft.Xna.Framework.Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha / 2), this.Angle, origin, this.Size, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0f);
+			Rectangle sourceRectangle = new Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
+			Vector2 origin = new Vector2 (this.Texture.Width / 2, this.Texture.Height / 2);
+			spriteBatch.Draw (this.Texture, this.Position, sourceRectangle, new Color (this.ColorR, this.ColorG, this.ColorB, this.Alpha / 2), this.Angle, origin, this.Size, SpriteEffects.None, 0f);
 		}
 	}
 
@@ -439,17 +439,17 @@ namespace Torvora
 
 	public class Particle2
 	{
-		public Microsoft.Xna.Framework.Graphics.Texture2D Texture2
+		public Texture2D Texture
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Position
+		public Vector2 Position
 		{
 			get;
 			set;
 		}
-		public Microsoft.Xna.Framework.Vector2 Velocity
+		public Vector2 Velocity
 		{
 			get;
 			set;
@@ -499,9 +499,9 @@ namespace Torvora
 			get;
 			set;
 		}
-		public Particle2 (Microsoft.Xna.Framework.Graphics.Texture2D texture2, Microsoft.Xna.Framework.Vector2 position, Microsoft.Xna.Framework.Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl, float initialLife)
+		public Particle2 (Texture2D texture, Vector2 position, Vector2 velocity, float angle, float angularVelocity, float colorR, float colorG, float colorB, float alpha, float size, int ttl, float initialLife)
 		{
-			this.Texture2 = texture2;
+			this.Texture = texture;
 			this.Position = position;
 			this.Velocity = velocity;
 			this.Angle = angle;
@@ -518,31 +518,31 @@ namespace Torvora
 		{
 			this.TTL -= 1;
 			this.Position += this.Velocity;
-			this.Alpha = ((float)this.TTL / this.InitialLife);
+			this.Alpha = this.TTL / this.InitialLife;
 			if (Size <= 1) {
 				if (Position.Y > 648 || Position.Y < 72) {
-					Microsoft.Xna.Framework.Vector2 normal = new Microsoft.Xna.Framework.Vector2 (0, -1);
-					this.Velocity = Microsoft.Xna.Framework.Vector2.Reflect (Velocity, normal);
+					Vector2 normal = new Vector2 (0, -1);
+					this.Velocity = Vector2.Reflect (Velocity, normal);
 				}
 
 				if (Position.X > 1152 || Position.X < 128) {
-					Microsoft.Xna.Framework.Vector2 normal = new Microsoft.Xna.Framework.Vector2 (-1, 0);
-					this.Velocity = Microsoft.Xna.Framework.Vector2.Reflect (Velocity, normal);
+					Vector2 normal = new Vector2 (-1, 0);
+					this.Velocity = Vector2.Reflect (Velocity, normal);
 				}
 			}
 		}
-		public void Draw (Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch)
+		public void Draw (SpriteBatch spriteBatch)
 		{
-			Microsoft.Xna.Framework.Rectangle sourceRectangle = new Microsoft.Xna.Framework.Rectangle (0, 0, this.Texture2.Width, this.Texture2.Height);
-			Microsoft.Xna.Framework.Vector2 origin = new Microsoft.Xna.Framework.Vector2 ((int)(this.Texture2.Width / 2), (int)(this.Texture2.Height / 2));
-				spriteBatch.Draw (this.Texture2, this.Position, new Microsoft.Xna.Framework.Rectangle?(sourceRectangle), new Microsoft.Xna.Framework.Color (this.ColorR, this.ColorG, this.ColorB, Alpha), this.Angle, origin, this.Size, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0f);
+			Rectangle sourceRectangle = new Rectangle (0, 0, this.Texture.Width, this.Texture.Height);
+			Vector2 origin = new Vector2 (this.Texture.Width / 2, this.Texture.Height / 2);
+				spriteBatch.Draw (this.Texture, this.Position, sourceRectangle, new Color (this.ColorR, this.ColorG, this.ColorB, Alpha), this.Angle, origin, this.Size, SpriteEffects.None, 0f);
 		}
 	}
 
 	class Shock
 	{
-		public Microsoft.Xna.Framework.Graphics.Texture2D texture;
-		public Microsoft.Xna.Framework.Color color = Color.White;
+		public Texture2D texture;
+		public Color color = Color.White;
 		public float size;
 		public Color Color
 		{
@@ -573,8 +573,8 @@ namespace Torvora
 		{
 			if (isalive == true)
 			{
-				Rectangle sourceRectangle = new Rectangle(0, 0, (int)texture.Width, (int)texture.Height);
-				Vector2 origin = new Vector2((int)(texture.Width / 2), (int)(texture.Height / 2));
+				Rectangle sourceRectangle = new Rectangle(0, 0, texture.Width, texture.Height);
+				Vector2 origin = new Vector2(texture.Width / 2, texture.Height / 2);
 
 				spriteBatch.Draw(texture, position, sourceRectangle, Color, 0, origin, size, SpriteEffects.None, 0f);
 			}
