@@ -682,19 +682,19 @@ namespace Torvora
                             if (p.isAlive == true)
                             {
                                 if (whichpower == 0)
-                                    spriteBatch.Draw(PowerupImage, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 1)
-                                    spriteBatch.Draw(PowerupImage1, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage1, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 2)
-                                    spriteBatch.Draw(PowerupImage2, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage2, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 3)
-                                    spriteBatch.Draw(PowerupImage3, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage3, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 4)
-                                    spriteBatch.Draw(PowerupImage4, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage4, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 5)
-                                    spriteBatch.Draw(PowerupImage5, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage5, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                                 if (whichpower == 6)
-                                    spriteBatch.Draw(PowerupImage6, PowerupOriginFix, null, p.color, (float)ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
+                                    spriteBatch.Draw(PowerupImage6, PowerupOriginFix, null, p.color, ffRotation, PowerupOrigin, p.size, SpriteEffects.None, 0f);
                             }
                         }
 
@@ -1012,12 +1012,12 @@ namespace Torvora
                         {
                             if (points[i].isAlive == true && points[i].color == Color.Gold)
                             {
-                                spriteBatch.DrawString(menuFont, String.Format("{000}", (points[i].Amount * points[i].Multi)), points[i].position, points[i].color, (float)ffRotation, WaspOrigin, points[i].scale, SpriteEffects.None, 0f);
+                                spriteBatch.DrawString(menuFont, String.Format("{000}", (points[i].Amount * points[i].Multi)), points[i].position, points[i].color, ffRotation, WaspOrigin, points[i].scale, SpriteEffects.None, 0f);
                             }
 
                             if (points[i].isAlive == true && points[i].color == Color.Silver)
                             {
-                                spriteBatch.DrawString(menuFont, String.Format("x{000}", (points[i].Amount * points[i].Multi)), points[i].position, points[i].color, (float)ffRotation, WaspOrigin, points[i].scale, SpriteEffects.None, 0f);
+                                spriteBatch.DrawString(menuFont, String.Format("x{000}", (points[i].Amount * points[i].Multi)), points[i].position, points[i].color, ffRotation, WaspOrigin, points[i].scale, SpriteEffects.None, 0f);
                             }
                         }
                     }
@@ -1219,14 +1219,14 @@ namespace Torvora
                         if (shield == 0)
                         {
                             spriteBatch.Draw(m_texture, m_position,
-                               null, Color.White, (float)ffRotation,
+                               null, Color.White, ffRotation,
                                new Vector2(m_texture.Width / 2, m_texture.Height / 2), jscaleUp, SpriteEffects.None, 0f);
                          }
 
                          if (shield == 1)
                          {
                             spriteBatch.Draw(m_texture, m_position,
-                                null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue,50,255)), (float)ffRotation,
+                                null, new Color(255, 255, 255, (int)MathHelper.Clamp(mAlphaValue,50,255)), ffRotation,
                                 new Vector2(m_texture.Width / 2, m_texture.Height / 2), jscaleUp, SpriteEffects.None, 0f);
 
                             if (shieldtime <= 5)

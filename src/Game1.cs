@@ -111,8 +111,8 @@ namespace Torvora
 
         float opbgstretch;
 
-        float transYa = (float)-450;
-        float transYb = (float)450;
+        float transYa = -450;
+        float transYb = 450;
         float opsbgmove = 0f;
         float opsbgup;
 

@@ -59,7 +59,7 @@ namespace Torvora {
                     particle.ColorR = (float)random.NextDouble();
                     particle.ColorG = (float)random.NextDouble();
                     particle.ColorB = (float)random.NextDouble();
-                    particle.alphaup = random.Next(1, 10); ;
+                    particle.alphaup = random.Next(1, 10);
                     if (particle.alphaup < 4f)
                     {
                         particle.ColorR = 0;

@@ -122,7 +122,7 @@ namespace Torvora
                 {
 					// The distance must be strictly below 200, so a light exactly 200 away has no
 					// effect. Every light in range acts, so the pulls of nearby lights add up.
-					if (Vector2.Distance(light.Position, particle.Position) < (200f))
+					if (Vector2.Distance(light.Position, particle.Position) < 200f)
 					{
 						if (light.isAlive && light.isOn)
 						{
@@ -151,7 +151,7 @@ namespace Torvora
 				{
 					foreach (var light in _lights)
 					{
-						if (Vector2.Distance(light.Position, particle.Position) <= (100f))
+						if (Vector2.Distance(light.Position, particle.Position) <= 100f)
 						{
 							if (light.isAlive)
 							{
@@ -214,7 +214,7 @@ namespace Torvora
             float size = (float)(sizebase + sizevariation * random.NextDouble());
             // TTL runs from 80 to 184, and transpeed starts equal to it.
             int ttl = ttlbase + random.Next(ttlvariation);
-			float transpeed = (float)ttl;
+			float transpeed = ttl;
 			float transparency = 1f;
 
             return new Particle1(texture, position, velocity, angle, angularVelocity, color1, color2, color3, transparency, size, ttl, transpeed);

@@ -195,7 +195,7 @@ namespace Torvora
 			float color3 = blue;
 			float size = (float)(sizebase + sizevariation * random.NextDouble());
 			int ttl = ttlbase + random.Next(ttlvariation);
-			float transpeed = (float)ttl;
+			float transpeed = ttl;
 			float transparency = 1f;
 
 			return new Particle10(texture, position, velocity, angle, angularVelocity, color1, color2, color3, transparency, size, ttl, transpeed);

@@ -167,7 +167,7 @@ namespace Torvora
             float size = (float)(sizebase + sizevariation * random.NextDouble());
             int ttl = ttlbase + random.Next(ttlvariation);
 			// transpeed is passed in starting at the same value as the TTL.
-			float transpeed = (float)ttl;
+			float transpeed = ttl;
 			float transparency = 1f;
 
 			return new Particle2(texture, position, velocity, angle, angularVelocity, color1, color2, color3, transparency, size, ttl, transpeed);

@@ -119,7 +119,7 @@ namespace Torvora
 				{
 					// Unlike in ParticleEngine1, the light's isAlive and isOn flags are not read,
 					// so every light in the list attracts.
-					if (Vector2.Distance(light.Position, particle.Position) <= (100f))
+					if (Vector2.Distance(light.Position, particle.Position) <= 100f)
 					{
 						var combin = particle.Position - light.Position;
 						// Position, not velocity, is changed, so the pull acts at once rather than
@@ -177,7 +177,7 @@ namespace Torvora
 			float size = (float)(1f + random.NextDouble() / 2);
 			// TTL runs from 5 to 54, much shorter than ParticleEngine1's 80 to 184.
 			int ttl = 5 + random.Next(50);
-			float transpeed = (float)ttl;
+			float transpeed = ttl;
 			float transparency = 1f;
 
 			return new Particle3(texture, position, velocity, angle, angularVelocity, color1, color2, color3, transparency, size, ttl, transpeed);

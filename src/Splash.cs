@@ -153,7 +153,7 @@ namespace Torvora
         {
             // Keeps the RGB of baseColor and replaces only the alpha, truncated to a byte. Under
             // the Additive blend state, the alpha scales how much the logo adds.
-            Color outputColor = new Color((int)baseColor.R, (int)baseColor.G, (int)baseColor.B, (byte)FadeValue);
+            Color outputColor = new Color(baseColor.R, baseColor.G, baseColor.B, (byte)FadeValue);
             return outputColor;
         }
     }
