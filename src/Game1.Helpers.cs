@@ -54,7 +54,7 @@ namespace Torvora
         }
 
 
-        public static bool IntersectPixels(Rectangle rectangleA, Rectangle rectangleB)
+        public static bool IntersectRectangles(Rectangle rectangleA, Rectangle rectangleB)
         {
             if (rectangleA.Intersects(rectangleB))
             {
@@ -66,15 +66,13 @@ namespace Torvora
 
         Vector2 RandomPointOnCircle()
         {
-            Random rand = random;
-            
             // angle in radian from 0 to 2*PI
-            double angle = rand.NextDouble() * Math.PI*2.0;
+            double angle = random.NextDouble() * Math.PI*2.0;
 
             float X = (float)Math.Cos(angle);
             float Y = (float)Math.Sin(angle);
 
-            Vector2 point = new Vector2((X * 300), (Y * 300) + 0);
+            Vector2 point = new Vector2(X * 300, Y * 300);
 
             return point;
         }

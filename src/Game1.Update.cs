@@ -1072,7 +1072,7 @@ namespace Torvora
             Rectangle box = Box(position, image);
             foreach (Bullet bullet in bullets)
             {
-                if (bullet.isAlive && IntersectPixels(Box(bullet.position, bullet.texture), box))
+                if (bullet.isAlive && IntersectRectangles(Box(bullet.position, bullet.texture), box))
                 {
                     bullet.Kill();
                     return true;
@@ -1080,7 +1080,7 @@ namespace Torvora
             }
             foreach (Baby baby in babys)
             {
-                if (baby.isAlive && IntersectPixels(Box(baby.position, BabyImage), box))
+                if (baby.isAlive && IntersectRectangles(Box(baby.position, BabyImage), box))
                 {
                     return true;
                 }
