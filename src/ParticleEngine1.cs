@@ -126,14 +126,14 @@ namespace Torvora
 					{
 						if (light.isAlive && light.isOn)
 						{
-							const float elimvec = 150;
+							const float pullDivisor = 150;
 
-							var combin = particle.Position - light.Position;
+							var offset = particle.Position - light.Position;
 							// Subtracting the offset from the light turns the velocity toward it,
 							// and more strongly the further away the particle is. For example, a
 							// particle at (250, 0) with a light at (100, 0) gives an offset of
 							// (150, 0), so X velocity drops by 1 each Update.
-							particle.Velocity = particle.Velocity - combin / elimvec;
+							particle.Velocity = particle.Velocity - offset / pullDivisor;
 							// A lit light with Lightkill above 150 also takes 0.1 off the TTL of
 							// each particle in range on every Update.
 							if (light.Lightkill > 150)
@@ -155,8 +155,8 @@ namespace Torvora
 						{
 							if (light.isAlive)
 							{
-								var combin = particle.Position - light.Position;
-								particle.Velocity = particle.Velocity - combin / 50f;
+								var offset = particle.Position - light.Position;
+								particle.Velocity = particle.Velocity - offset / 50f;
 							}
 						}
 					}

@@ -121,11 +121,11 @@ namespace Torvora
 					// so every light in the list attracts.
 					if (Vector2.Distance(light.Position, particle.Position) <= 100f)
 					{
-						var combin = particle.Position - light.Position;
+						var offset = particle.Position - light.Position;
 						// Position, not velocity, is changed, so the pull acts at once rather than
 						// building up speed. A particle 50 units right of a light moves 1 unit
 						// toward it this Update, and each light in range adds its own step.
-						particle.Position = particle.Position - combin / 50f;
+						particle.Position = particle.Position - offset / 50f;
 					}
 				}
 			}
